@@ -96,6 +96,7 @@ public class ManagerInput : MonoBehaviour {
     public GameObject prefabPopupPause;
 
     GameObject popupPauseGameObj;
+    GameObject mouseOverGameObj;
 
     /// <summary>
     /// The first instance survives scene loads. Any copy that comes with a later scene destroys its
@@ -114,6 +115,34 @@ public class ManagerInput : MonoBehaviour {
     }
 
     void Update() {
+        // MOUSE INPUT ==================================================
+        // The 2D collider under the pointer gets CustomMouseDown on press, CustomMousePressed each
+        // frame while held over it, CustomMouseEnter and CustomMouseLeave as the held pointer comes
+        // onto or leaves it, and CustomMouseUp on release over it.
+        if (Input.GetMouseButton(MOUSE_LEFT) || Input.GetMouseButtonUp(MOUSE_LEFT)) {
+            Collider2D hit = Physics2D.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.mousePosition));
+            GameObject hitGameObj = (hit != null) ? hit.gameObject : null;
+
+            if (Input.GetMouseButtonDown(MOUSE_LEFT)) {
+                isDragging = true;
+                SendMouseMessage(hitGameObj, "CustomMouseDown");
+            }
+            else if (hitGameObj != mouseOverGameObj) {
+                SendMouseMessage(mouseOverGameObj, "CustomMouseLeave");
+                SendMouseMessage(hitGameObj, "CustomMouseEnter");
+            }
+
+            if (Input.GetMouseButtonUp(MOUSE_LEFT)) {
+                isDragging = false;
+                SendMouseMessage(hitGameObj, "CustomMouseUp");
+                hitGameObj = null;
+            }
+            else {
+                SendMouseMessage(hitGameObj, "CustomMousePressed");
+            }
+            mouseOverGameObj = hitGameObj;
+        }
+
         // BACK ANDROID INPUT ===========================================
         if (Input.GetKeyUp(KeyCode.Escape)) {
             // Chartboost gets the back key first. When it returns true an ad consumed the press,
@@ -226,5 +255,10 @@ public class ManagerInput : MonoBehaviour {
 
         if (Input.GetKeyUp(KeyCode.Menu)) {
         }
+    }
+
+    void SendMouseMessage(GameObject target, string message) {
+        if (target != null)
+            target.SendMessage(message, SendMessageOptions.DontRequireReceiver);
     }
 }

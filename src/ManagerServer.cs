@@ -18,7 +18,7 @@ public class ManagerServer : MonoBehaviour {
     }
 
     private string _ssttoken;
-    private readonly string _urlWebapi = "http://scores-server.example/";
+    public string _urlWebapi = "http://scores-server.example/";
 
     // Singleton ==========
     public static ManagerServer Instance { get; private set; }

@@ -113,6 +113,15 @@ public class SliderGeneric : MonoBehaviour {
     }
 
     private void ChangeVariation(float variation) {
+        // The slider's 0 to 100 is the 0 to 1 volume that Start reads back.
+        switch (type) {
+            case ManagerInput.SliderType.Music:
+                ManagerAudio.Instance.SetVolumeMusic(variation / 100);
+                break;
+            case ManagerInput.SliderType.SoundEffects:
+                ManagerAudio.Instance.SetVolumeSoundEffects(variation / 100);
+                break;
+        }
     }
 
     /// <summary>

@@ -92,7 +92,7 @@ public class Starship : MonoBehaviour
     void Start()
     {
         //Define os níveis corretos em cada item:
-        if (MyUtil.shipType == MyUtil.ShipType.Ship1)
+        if (MyUtil.shipType == MyUtil.ShipType.Ship0)
         {
             // Maximum levels must be set before the stored items are restored below, because every
             // Increase method clamps against them and would otherwise clamp against zero.
@@ -117,7 +117,7 @@ public class Starship : MonoBehaviour
         }
         else
         {
-            // Only Ship1, Ship2 and Ship4 have limits defined; any other ship type stops the scene
+            // Only Ship0, Ship2 and Ship4 have limits defined; any other ship type stops the scene
             // here rather than play with zero limits.
             throw new System.Exception("!!! ERRO !!! Starship - Tipo de nave incompatível");
         }
@@ -500,7 +500,7 @@ public class Starship : MonoBehaviour
             if(amountFastBullets < maxLevelFastBullets)
             {
                 // Each level takes 8 frames off the interval: with the Ship4 maximum of 3 levels
-                // it drops from 40 to 16 frames, and with the maximum of 2 on Ship1 and Ship2 it
+                // it drops from 40 to 16 frames, and with the maximum of 2 on Ship0 and Ship2 it
                 // drops to 24.
                 amountFastBullets++;
                 //Reduz a quantidade de frames necessários para disparar
@@ -524,9 +524,9 @@ public class Starship : MonoBehaviour
     {
         for (int i = 0; i < amount; i++)
         {
-            // Shield levels per ship: Ship1 holds 1, Ship2 holds 2, Ship4 holds 3; each level has
+            // Shield levels per ship: Ship0 holds 1, Ship2 holds 2, Ship4 holds 3; each level has
             // its own colour, COLOR_SHIELD_1 to COLOR_SHIELD_3.
-            if(MyUtil.shipType == MyUtil.ShipType.Ship1)
+            if(MyUtil.shipType == MyUtil.ShipType.Ship0)
             {
                 if (amountShield==0)
                 {
