@@ -61,6 +61,8 @@ public sealed partial class Player : IDisposable
         switch (words[0])
         {
             case "click":
+                // A held pointer is let go where it is first.
+                if (pointerHeld) { Press(false); Frames(1); }
                 if (!PointAt(words, out output)) break;
                 Press(true); Frames(2); Press(false); Frames(2);
                 break;
