@@ -5,34 +5,6 @@ using Xunit;
 /// <summary>Matches from the ship choice to the results screen, through the player.</summary>
 public class PlayTests : PlayerFixture
 {
-    /// <summary>From the main menu into the Game scene with the ship rightClicks to the right.</summary>
-    void StartMatch(bool campaign, int rightClicks)
-    {
-        Run("click Play", campaign ? "click Campaign" : "click Quickplay");
-        for (int i = 0; i < rightClicks; i++) Run("click Right");
-        Run("click Choose");
-        if (campaign) Run("click Level01", "click Go");
-        Run("wait 0.1");
-        Assert.Equal("Game", Engine.SceneName);
-    }
-
-    static Transform Ship => Starship.Instance != null ? Starship.Instance.transform : StarshipTilt.Instance.transform;
-
-    static GameObject Prefab(string tag) =>
-        ManagerSpawn.Instance.prefabItens.Append(ManagerSpawn.Instance.prefabEnemies[0].GetComponent<EnemyHP>().prefabCoin).First(p => p.tag == tag);
-
-    /// <summary>Puts a new copy of the prefab on the ship, after its own Start has placed it.</summary>
-    GameObject PlaceOnShip(GameObject prefab)
-    {
-        GameObject copy = Object.Instantiate(prefab);
-        Run("wait 0.02");
-        copy.transform.position = Ship.position;
-        Run("wait 0.05");
-        return copy;
-    }
-
-    GameObject Enemy => ManagerSpawn.Instance.prefabEnemies[0];
-
     [Fact]
     public void InfinityWithATouchShipFiresKillsCollectsCountsAndEndsInTheResults()
     {

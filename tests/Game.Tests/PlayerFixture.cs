@@ -19,9 +19,9 @@ public abstract class PlayerFixture : IDisposable
     }
 
     /// <summary>Boots through Logo and Intro to the main menu.</summary>
-    protected void Boot()
+    protected void Boot(string scoresUrl = null)
     {
-        Start();
+        Start(scoresUrl: scoresUrl);
         Run("wait 5");
         Assert.Equal("MainMenu", Engine.SceneName);
     }
@@ -38,6 +38,34 @@ public abstract class PlayerFixture : IDisposable
         }
         return output;
     }
+
+    /// <summary>From the main menu into the Game scene with the ship rightClicks to the right.</summary>
+    protected void StartMatch(bool campaign, int rightClicks)
+    {
+        Run("click Play", campaign ? "click Campaign" : "click Quickplay");
+        for (int i = 0; i < rightClicks; i++) Run("click Right");
+        Run("click Choose");
+        if (campaign) Run("click Level01", "click Go");
+        Run("wait 0.1");
+        Assert.Equal("Game", Engine.SceneName);
+    }
+
+    protected static Transform Ship => Starship.Instance != null ? Starship.Instance.transform : StarshipTilt.Instance.transform;
+
+    protected static GameObject Prefab(string tag) =>
+        ManagerSpawn.Instance.prefabItens.Append(ManagerSpawn.Instance.prefabEnemies[0].GetComponent<EnemyHP>().prefabCoin).First(p => p.tag == tag);
+
+    /// <summary>Puts a new copy of the prefab on the ship, after its own Start has placed it.</summary>
+    protected GameObject PlaceOnShip(GameObject prefab)
+    {
+        GameObject copy = UnityEngine.Object.Instantiate(prefab);
+        Run("wait 0.02");
+        copy.transform.position = Ship.position;
+        Run("wait 0.05");
+        return copy;
+    }
+
+    protected static GameObject Enemy => ManagerSpawn.Instance.prefabEnemies[0];
 
     protected static ManagerStorage Storage => ManagerStorage.Instance;
 
