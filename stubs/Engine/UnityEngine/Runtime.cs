@@ -45,7 +45,6 @@ namespace UnityEngine
             acceleration = Vector3.zero;
         }
 
-        public static bool GetKeyDown(KeyCode key) => keysNow.Contains(key) && !keysBefore.Contains(key);
         public static bool GetKeyUp(KeyCode key) => !keysNow.Contains(key) && keysBefore.Contains(key);
         public static bool GetMouseButton(int button) => button == 0 && mouseNow;
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseNow && !mouseBefore;
@@ -201,8 +200,7 @@ namespace UnityEngine
             try
             {
                 var content = new ByteArrayContent(postData);
-                foreach (var h in headers)
-                    if (!content.Headers.TryAddWithoutValidation(h.Key, h.Value)) client.DefaultRequestHeaders.TryAddWithoutValidation(h.Key, h.Value);
+                foreach (var h in headers) content.Headers.TryAddWithoutValidation(h.Key, h.Value);
                 using HttpResponseMessage response = await client.PostAsync(url, content).ConfigureAwait(false);
                 text = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                 if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
