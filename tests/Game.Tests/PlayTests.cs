@@ -107,6 +107,24 @@ public class PlayTests : PlayerFixture
     }
 
     [Fact]
+    public void TheFreeShipTakesTheStoredItemsUpToItsCaps()
+    {
+        Boot();
+        Storage.SetItemShield(3);
+        Storage.SetItemFastBullets(3);
+        Storage.SetItemStrongBullets(3);
+        StartMatch(false, 0);
+        Starship ship = Starship.Instance;
+        Assert.True(ship.shield.activeSelf);
+        Assert.Equal(MyUtil.COLOR_SHIELD_1, ship.spriteAnimShield.color);
+        Assert.Equal(1, ship.amountStrongBullets);
+        var between = typeof(Starship).GetField("CountBetweenShots", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        Assert.Equal(24, between.GetValue(ship));
+        PlaceOnShip(Prefab("ItemShield"));
+        Assert.Equal("SHIELD\nMAX", Object.FindObjectsOfType<tk2dTextMesh>().Last(t => t.name.StartsWith("TextGetItem")).text);
+    }
+
+    [Fact]
     public void CampaignLevelWonFliesOffAndStoresProgressAndStars()
     {
         Boot();
@@ -121,6 +139,8 @@ public class PlayTests : PlayerFixture
             Run("wait 1");
         }
         Assert.True(MyUtil.levelWin);
+        Assert.Equal(MyUtil.LevelType.Level01, MyUtil.levelType);
+        Assert.Equal(7, ManagerSpawn.Instance.amountEnemiesDestroyed);
         Run("wait 1");
         Assert.True(Starship.Instance.transform.localPosition.y > 10);
         Run("wait 1.5");
