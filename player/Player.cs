@@ -21,7 +21,6 @@ public sealed partial class Player : IDisposable
 
     readonly ScoresServer scoresServer;
     readonly string scoresUrl;
-    readonly string firstScene;
     Vector3 pointer;
     bool pointerHeld;
 
@@ -33,9 +32,9 @@ public sealed partial class Player : IDisposable
         if (options.ScoresUrl == null) scoresServer = new ScoresServer();
         scoresUrl = options.ScoresUrl ?? scoresServer.Url;
         RegisterScenes();
-        firstScene = options.Scene == "Logo" ? "Logo" : "Test";
+        // Another first scene is reached through the Test scene, as ConfigTest does in the editor.
         testSceneToGo = options.Scene;
-        Engine.LoadScene(firstScene);
+        Engine.LoadScene(options.Scene == "Logo" ? "Logo" : "Test");
         Engine.Step();
     }
 

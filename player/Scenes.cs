@@ -562,10 +562,7 @@ public sealed partial class Player
         ConfigGameOverLevelLose config = With<ConfigGameOverLevelLose>(root);
         Text(root, "Title", 0, 4f, "LEVEL FAILED");
         config.scriptTweenCoins = Counter(root, "MatchCoins", 3f);
-        Button(root, "Restart", 0, -1f, root, "ClickRestart");
-        Button(root, "Menu", 0, -2f, root, "ClickMenu");
-        GameObject shop = Button(root, "Shop", 0, -3f, root, "ClickShop");
-        config.textAmountItemCanBuy = Badge(shop, 0.9f, 0.3f);
+        config.textAmountItemCanBuy = LevelResultButtons(root);
         return Prefab(root);
     }
 
@@ -581,11 +578,16 @@ public sealed partial class Player
         config.Star2 = Sprite<tk2dSprite>(root, "Star2", 1f, 2f);
         foreach (tk2dSprite star in new[] { config.Star0, config.Star1, config.Star2 }) star.color = MyUtil.COLOR_STAR_OFF;
         Button(root, "Continue", 0, 0, root, "ClickContinue");
+        config.textAmountItemCanBuy = LevelResultButtons(root);
+        return Prefab(root);
+    }
+
+    /// <summary>Restart, Menu and Shop of a level's result screen; gives the shop's badge.</summary>
+    static tk2dTextMesh LevelResultButtons(GameObject root)
+    {
         Button(root, "Restart", 0, -1f, root, "ClickRestart");
         Button(root, "Menu", 0, -2f, root, "ClickMenu");
-        GameObject shop = Button(root, "Shop", 0, -3f, root, "ClickShop");
-        config.textAmountItemCanBuy = Badge(shop, 0.9f, 0.3f);
-        return Prefab(root);
+        return Badge(Button(root, "Shop", 0, -3f, root, "ClickShop"), 0.9f, 0.3f);
     }
 
     static GameObject Body(string name, string tag, float size)

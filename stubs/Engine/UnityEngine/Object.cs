@@ -2,11 +2,9 @@
 // Transform): the members that the game's scripts call, behaving as Unity does for them. A
 // destroyed object equals null and converts to false; Instantiate copies a whole tree and points
 // references inside the copy at the copy's own parts; Destroy takes effect at the end of the frame.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
