@@ -5,6 +5,13 @@ using Xunit;
 /// <summary>Matches from the ship choice to the results screen, through the player.</summary>
 public class PlayTests : PlayerFixture
 {
+    /// <summary>Starship's frames between shots, which fast bullets lower.</summary>
+    static object ShotInterval(Starship ship) =>
+        typeof(Starship).GetField("CountBetweenShots", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ship);
+
+    /// <summary>The text of the newest pickup label.</summary>
+    static string LastItemText() => Object.FindObjectsOfType<tk2dTextMesh>().Last(t => t.name.StartsWith("TextGetItem")).text;
+
     [Fact]
     public void InfinityWithATouchShipFiresKillsCollectsCountsAndEndsInTheResults()
     {
@@ -72,11 +79,10 @@ public class PlayTests : PlayerFixture
             Assert.Equal(color, ship.spriteAnimShield.color);
         }
         PlaceOnShip(Prefab("ItemShield"));
-        Assert.Equal("SHIELD\nMAX", Object.FindObjectsOfType<tk2dTextMesh>().Last(t => t.name.StartsWith("TextGetItem")).text);
+        Assert.Equal("SHIELD\nMAX", LastItemText());
 
-        var between = typeof(Starship).GetField("CountBetweenShots", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
         PlaceOnShip(Prefab("ItemFastShot"));
-        Assert.Equal(32, between.GetValue(ship));
+        Assert.Equal(32, ShotInterval(ship));
 
         int shots = Object.FindObjectsOfType<FriendShot01>().Length;
         PlaceOnShip(Prefab("ItemMoreShot"));
@@ -118,10 +124,9 @@ public class PlayTests : PlayerFixture
         Assert.True(ship.shield.activeSelf);
         Assert.Equal(MyUtil.COLOR_SHIELD_1, ship.spriteAnimShield.color);
         Assert.Equal(1, ship.amountStrongBullets);
-        var between = typeof(Starship).GetField("CountBetweenShots", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-        Assert.Equal(24, between.GetValue(ship));
+        Assert.Equal(24, ShotInterval(ship));
         PlaceOnShip(Prefab("ItemShield"));
-        Assert.Equal("SHIELD\nMAX", Object.FindObjectsOfType<tk2dTextMesh>().Last(t => t.name.StartsWith("TextGetItem")).text);
+        Assert.Equal("SHIELD\nMAX", LastItemText());
     }
 
     [Fact]
