@@ -87,7 +87,7 @@ public class ConfigGameOverInfinity : MonoBehaviour {
 
     public void ClickRanking() {
         ManagerAudio.Instance.PlaySound(ManagerAudio.SoundEffectTypes.ButtonClick);
-        ManagerScreen.Instance.whichScreenToGo = ManagerScreen.ScreenType.ChooseStarship;
+        ManagerScreen.Instance.whichScreenToGo = ManagerScreen.ScreenType.Ranking;
         ManagerScene.Instance.ChangeScene(ManagerScene.SceneType.MainMenu);
     }
 

@@ -47,6 +47,11 @@ public class ScoresTests : PlayerFixture
         Assert.Equal("ZOE", Storage.GetPlayerName());
         ScoresServer.Score sent = Assert.Single(player.Scores.Scores);
         Assert.Equal(("ZOE", MyUtil.matchDistance, 0), (sent.Name, sent.Points, sent.ShipId));
+        Run("click Ranking", "wait 0.1");
+        Assert.Equal(("MainMenu", ManagerScreen.ScreenType.Ranking), (Engine.SceneName, ManagerScreen.Instance.actualScreen));
+        Assert.Contains(Object.FindObjectsOfType<ConfigPeople>(), r => r.textMeshName.text == "ZOE");
+        Run("back");
+        Assert.Equal(ManagerScreen.ScreenType.MainMenu, ManagerScreen.Instance.actualScreen);
     }
 
     [Fact]
