@@ -714,7 +714,7 @@ public sealed partial class Player
         return body;
     }
 
-    /// <summary>Ships 0, 2 and 4: the ship under a touch area that fires while held.</summary>
+    /// <summary>Ships 0, 2 and 4: the ship under a touch area that fires and steers while held.</summary>
     static GameObject TouchShip(Prefabs p, int number)
     {
         GameObject root = Go("ShipButton", null, 0, 0, 1f);
@@ -727,6 +727,7 @@ public sealed partial class Player
         item.sendMessageTarget = body;
         item.SendMessageOnDownMethodName = "ClickDown";
         item.SendMessageOnReleaseMethodName = "ClickRelease";
+        With<tk2dUIDragItem>(root);
         body.name = "Starship" + number;
         return Prefab(root);
     }

@@ -44,6 +44,24 @@ public class PlayTests : PlayerFixture
     }
 
     [Fact]
+    public void AHeldTouchShipFollowsThePointerShiftsTheStarsAndCollectsACoinAwayFromTheMiddle()
+    {
+        Boot();
+        StartMatch(false, 0);
+        Run("hold Starship0", "move 2 -3");
+        Assert.Equal(new Vector3(2, -3, 0), Ship.position);
+        GameObject coin = Object.Instantiate(Prefab("ItemCoin"));
+        Run("wait 0.02");
+        coin.transform.position = new Vector3(-2, -1, 0);
+        Run("move -2 -3", "wait 1.5");
+        Assert.True(coin == null);
+        Assert.Equal(1, ManagerGame.Instance.amountCoins);
+        Assert.Equal(0.2f, ManagerGame.Instance.backgroundStars.transform.position.x, 3);
+        Run("release", "wait 0.5");
+        Assert.Equal(-2, Ship.position.x);
+    }
+
+    [Fact]
     public void InfinityWithATiltShipMovesWithinBoundsStartsAtTheStartPointAndFiresAlone()
     {
         Boot();

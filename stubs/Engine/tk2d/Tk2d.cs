@@ -53,6 +53,8 @@ public class tk2dUIItem : MonoBehaviour
     public string SendMessageOnReleaseMethodName = string.Empty;
     bool isPressed;
 
+    public bool IsPressed => isPressed;
+
     bool PointerOver() => Engine.ColliderAt(Camera.main.ScreenToWorldPoint(Input.mousePosition), false, true)?.gameObject == gameObject;
 
     void Update()
@@ -72,6 +74,25 @@ public class tk2dUIItem : MonoBehaviour
     void Send(string methodName)
     {
         if (sendMessageTarget != null && !string.IsNullOrEmpty(methodName)) sendMessageTarget.SendMessage(methodName, SendMessageOptions.DontRequireReceiver);
+    }
+}
+
+/// <summary>
+/// Drags its object: while the tk2dUIItem on it is pressed, the object follows the pointer in x and y, keeping the offset it had
+/// from the pointer at the press; z stays, and on release it stays where it is.
+/// </summary>
+public class tk2dUIDragItem : MonoBehaviour
+{
+    Vector3 offset;
+    bool isDragging;
+
+    void Update()
+    {
+        tk2dUIItem item = GetComponent<tk2dUIItem>();
+        Vector3 pointer = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        if (item == null || !item.IsPressed) { isDragging = false; return; }
+        if (!isDragging) { isDragging = true; offset = transform.position - pointer; }
+        transform.position = new Vector3(pointer.x + offset.x, pointer.y + offset.y, transform.position.z);
     }
 }
 
