@@ -133,7 +133,7 @@ public sealed partial class Player : IDisposable
     static bool IsButton(GameObject g) =>
         g.GetComponent<tk2dUIItem>() != null || g.GetComponent<PopupMessageButton>() != null || g.GetComponent<ButtonLevel>() != null || g.GetComponent<SliderGeneric>() != null;
 
-    /// <summary>The scene, the screen, the music, and every active text and button by name.</summary>
+    /// <summary>The scene, the screen, the music, and every active text, button, text input and slider by name.</summary>
     public static string Show()
     {
         var sb = new StringBuilder();
@@ -152,6 +152,9 @@ public sealed partial class Player : IDisposable
             if (text != null && text.scale.x > 0 && text.text.Length > 0 && g.name != "Label")
                 sb.Append("text ").Append(Plain(g.name)).Append(": ").Append(text.text.Replace("\n", " / ")).Append('\n');
             if (IsButton(g)) sb.Append("button ").Append(Plain(g.name)).Append('\n');
+            if (g.GetComponent<tk2dUITextInput>() is tk2dUITextInput input) sb.Append("input ").Append(Plain(g.name)).Append(": ").Append(input.Text).Append('\n');
+            if (g.GetComponent<tk2dUIScrollbar>() is tk2dUIScrollbar bar)
+                sb.Append("slider ").Append(Plain(g.name)).Append(' ').Append(bar.Value.ToString("0.00", CultureInfo.InvariantCulture)).Append('\n');
         }
         return sb.ToString().TrimEnd('\n');
     }

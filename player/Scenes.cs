@@ -545,12 +545,13 @@ public sealed partial class Player
         config.hiddenShip3 = Hidden(config.ship3);
         config.ship4 = Ship(4);
         config.hiddenShip4 = Hidden(config.ship4);
-        config.textShipPrice = Text(root, "Price", 0, -2.6f);
         config.textInterrogation = Text(root, "Interrogation", 0, 2.5f, "?").gameObject;
 
         config.buttonLeft = Button(root, "Left", -2.6f, 2.5f, root, "ClickLeft");
         config.buttonRight = Button(root, "Right", 2.6f, 2.5f, root, "ClickRight");
         config.buttonBuy = Button(root, "Buy", 0, -3.4f, root, "ClickBuy");
+        // The price shows and hides with Buy.
+        config.textShipPrice = Text(config.buttonBuy, "Price", 0, 0.8f);
         config.buttonChoose = Button(root, "Choose", 0, -3.4f, root, "ClickChoose");
         Button(root, "Back", 0, -4.6f, root, "ClickBack");
         return Prefab(root);

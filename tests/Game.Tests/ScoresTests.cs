@@ -42,7 +42,8 @@ public class ScoresTests : PlayerFixture
         Run("click Ok");
         Assert.Equal("INSERT YOUR NAME", Text("Status"));
         Assert.Empty(player.Scores.Scores);
-        Run("type Input zoe", "click Ok");
+        Assert.Contains("input Input: zoe", Run("type Input zoe", "show"));
+        Run("click Ok");
         Assert.False(Active("PopupInsertName"));
         Assert.Equal("ZOE", Storage.GetPlayerName());
         ScoresServer.Score sent = Assert.Single(player.Scores.Scores);

@@ -60,6 +60,7 @@ public class StartTests : PlayerFixture
     {
         Boot();
         Run("click Settings", "slide MusicVolume 0.25", "slide EffectsVolume 0.5");
+        Assert.Contains("slider MusicVolume 0.25\nslider EffectsVolume 0.50", Run("show"));
         Assert.Equal(0.25f, ManagerAudio.Instance.GetVolumeMusic());
         Assert.Equal(0.5f, ManagerAudio.Instance.audioExplosionBox.volume);
         Assert.Equal(0.25f, Storage.GetMusicVolume());
@@ -126,6 +127,7 @@ public class StartTests : PlayerFixture
             coins -= (ship - 1) * 10000;
             Assert.Equal(coins, Storage.GetCoins());
             Assert.True(Active("Choose"));
+            Assert.False(Active("Price"));
             Assert.False(Active("HiddenShip" + ship));
         }
         Assert.Equal(1, Storage.GetPlayerShip2() & Storage.GetPlayerShip3() & Storage.GetPlayerShip4());
