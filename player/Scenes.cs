@@ -127,6 +127,15 @@ public sealed partial class Player
 
     static GameObject Prefab(GameObject go) => Engine.KeepAsPrefab(go);
 
+    /// <summary>The icon a popup or screen shows while it waits for the scores server.</summary>
+    static GameObject WaitingIcon(GameObject parent, float y)
+    {
+        GameObject waiting = Go("Waiting", parent, 0, y);
+        With<Waiting>(waiting);
+        With<tk2dSprite>(waiting);
+        return waiting;
+    }
+
     static GameObject Fader(string name)
     {
         GameObject go = Go(name);
@@ -304,9 +313,7 @@ public sealed partial class Player
         GameObject root = Go(name, null, 0, 0, -2f);
         Blocker(root);
         T config = With<T>(root);
-        GameObject waiting = Go("Waiting", root, 0, 2f);
-        With<Waiting>(waiting);
-        With<tk2dSprite>(waiting);
+        GameObject waiting = WaitingIcon(root, 2f);
         // Both popups name their fields alike.
         typeof(T).GetField("textStatus").SetValue(config, Text(root, "Status", 0, 1f));
         typeof(T).GetField("textInput").SetValue(config, With<tk2dUITextInput>(Go("Input", root, 0, 0)));
@@ -470,9 +477,7 @@ public sealed partial class Player
         config.parentContent = Go("Content", root, 0, 4f).transform;
         config.scriptScroll = With<tk2dUIScrollableArea>(root);
         config.TextMeshStatus = Text(root, "Status", 0, 0);
-        config.waiting = Go("Waiting", root, 0, -1f);
-        With<Waiting>(config.waiting);
-        With<tk2dSprite>(config.waiting);
+        config.waiting = WaitingIcon(root, -1f);
         Button(root, "Back", 0, -5.6f, root, "ClickBack", -0.5f);
         return Prefab(root);
     }

@@ -44,7 +44,7 @@ namespace UnityEngine
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object =>
-            Engine.world.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().Where(c => !c.destroyed).ToArray();
+            Engine.Objects.SelectMany(g => g.components).OfType<T>().Where(c => !c.destroyed).ToArray();
     }
 
     public class GameObject : Object
@@ -156,9 +156,7 @@ namespace UnityEngine
                 Vector3 p = position;
                 Quaternion r = rotation;
                 Vector3 s = lossyScale;
-                parentValue?.children.Remove(this);
-                parentValue = value;
-                value?.children.Add(this);
+                SetParentLocal(value);
                 Vector3 ps = value == null ? Vector3.one : value.lossyScale;
                 localScale = new Vector3(s.x / ps.x, s.y / ps.y, s.z / ps.z);
                 rotation = r;

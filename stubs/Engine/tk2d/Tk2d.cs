@@ -89,8 +89,8 @@ public class tk2dUIDragItem : MonoBehaviour
     void Update()
     {
         tk2dUIItem item = GetComponent<tk2dUIItem>();
-        Vector3 pointer = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         if (item == null || !item.IsPressed) { isDragging = false; return; }
+        Vector3 pointer = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         if (!isDragging) { isDragging = true; offset = transform.position - pointer; }
         transform.position = new Vector3(pointer.x + offset.x, pointer.y + offset.y, transform.position.z);
     }
