@@ -12,6 +12,7 @@ public class EnemyHP : MonoBehaviour {
   public GameObject prefabSparks;
   public GameObject prefabCoin;
   public int amountCoinsSpawn;
+  private bool isDestroyed;
   private void OnTriggerEnter2D(Collider2D coll) {
 
     if (coll.tag == "PlayerShot") {
@@ -82,6 +83,9 @@ public class EnemyHP : MonoBehaviour {
  
   public void DestroyShip() {
  
+    // Destroy takes effect at the end of the frame, so later hits in the same frame stop here.
+    if (isDestroyed) return;
+    isDestroyed = true;
     Instantiate(prefabExplosion, gameObject.transform.position, Quaternion.identity);
     Instantiate(prefabSparks, gameObject.transform.position, Quaternion.identity);
     for (int i=0; i<amountCoinsSpawn; i+=1) {

@@ -212,7 +212,10 @@ public class ManagerInput : MonoBehaviour {
 
                     case ManagerScene.SceneType.Game:
                         // Time is paused before the pause popup is created. ChangeScene calls
-                        // Continue, so leaving the scene from the popup resumes time.
+                        // Continue, so leaving the scene from the popup resumes time. An open pause
+                        // popup is left as it is.
+                        if (ManagerScene.Instance.popupPauseGameObj != null)
+                            break;
                         ManagerTime.Instance.Pause();
                         ManagerScene.Instance.popupPauseGameObj = (GameObject)Instantiate(ManagerScene.Instance.prefabPopupPause);
                         break;
@@ -228,11 +231,14 @@ public class ManagerInput : MonoBehaviour {
                             case ManagerScreen.ScreenType.ChooseStarship:
                                 break;
 
+                            // Back to whichever results screen opened the shop, as its Back button does.
                             case ManagerScreen.ScreenType.Shop:
-                                ManagerScreen.Instance.ChangeScreen(ManagerScreen.ScreenType.GameOverInfinity);
+                                ManagerScreen.Instance.ChangeScreen(ManagerScreen.Instance.lastScreen);
                                 break;
 
                             case ManagerScreen.ScreenType.GameOverInfinity:
+                            case ManagerScreen.ScreenType.GameOverLevelLose:
+                            case ManagerScreen.ScreenType.GameOverLevelWin:
                                 ManagerScene.Instance.ChangeScene(ManagerScene.SceneType.MainMenu);
                                 break;
 

@@ -64,6 +64,7 @@ public class ManagerServer : MonoBehaviour {
             Debug.LogError("objWww: " + objWww.error);
             callback(string.Empty);
         }
+        objWww.Dispose();
     }
 
     private string GetAgentPlayer() {

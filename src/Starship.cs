@@ -378,9 +378,9 @@ public class Starship : MonoBehaviour
             Destroy(coll.gameObject);
 
             ManagerAudio.Instance.PlaySound(ManagerAudio.SoundEffectTypes.GettingItem);
-            // Energy balls go up to level 3, and the third pickup, which lets the balls shoot, is
-            // the one announced as MAX.
-            if (amountEnergyBall == 2)
+            // Energy balls go up to level 3, where the third pickup lets the balls shoot; as with
+            // the other items, MAX is announced once a pickup no longer has an effect.
+            if (amountEnergyBall == 3)
             {
                 InstantiateNameItem("ENERGY\nBALL\nMAX");
             }

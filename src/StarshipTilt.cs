@@ -500,7 +500,7 @@ public class StarshipTilt : MonoBehaviour
             ManagerAudio.Instance.PlaySound(ManagerAudio.SoundEffectTypes.GettingItem);
 
             //Mensagem
-            if (amountEnergyBall == 2)
+            if (amountEnergyBall == 3)
             {
                 InstantiateNameItem("ENERGY\nBALL\nMAX");
             }

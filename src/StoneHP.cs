@@ -9,6 +9,7 @@ public class StoneHP : MonoBehaviour
 	public int HP;
 	public GameObject prefabExplosion;
 	public GameObject prefabCoin;
+	private bool isDestroyed;
 	private void OnTriggerEnter2D(Collider2D coll) {
 		//Disparo
 		if (coll.tag == "PlayerShot") {
@@ -67,8 +68,10 @@ public class StoneHP : MonoBehaviour
 
 	public void DestroyStone()
 	{
-		// Each call spawns one explosion, sixteen coins and a sound, so a second call in the same
-		// frame would spawn them all again.
+		// Spawns one explosion, sixteen coins and a sound once; Destroy takes effect at the end of
+		// the frame, so a second call in the same frame stops here.
+		if(isDestroyed) return;
+		isDestroyed = true;
 		GameObject go = (GameObject)Instantiate(prefabExplosion, this.gameObject.transform.position, Quaternion.identity);
 		for(int i = 0; i < 16; i++)
 		{

@@ -34,6 +34,16 @@ public class PlayTests : PlayerFixture
         Assert.True(ManagerGame.Instance.amountCoins >= 2);
         Assert.Equal(ManagerGame.Instance.amountCoins.ToString(), Text("Coins"));
 
+        // An enemy and a stone hit by three strong shots in one step each blow up once.
+        Vector3 spot = new Vector3(3, 3, 0);
+        GameObject[] hit = new[] { Enemy, ManagerSpawn.Instance.prefabStone }.Concat(Enumerable.Repeat(Starship.Instance.prefabShot04, 3)).Select(Object.Instantiate).ToArray();
+        Run("wait 0.02");
+        foreach (GameObject go in hit) go.transform.position = spot;
+        int kills = ManagerSpawn.Instance.amountEnemiesPlayerDestroys;
+        Run("wait 0.02");
+        Assert.Equal(kills + 1, ManagerSpawn.Instance.amountEnemiesPlayerDestroys);
+        Assert.Equal(2, Object.FindObjectsOfType<TweenAlphaTK2D>().Count(e => e.name == "Explosion(Clone)" && e.transform.position == spot));
+
         PlaceOnShip(Enemy);
         Assert.True(ManagerGame.Instance.isGameOver);
         Run("wait 1");
@@ -197,6 +207,10 @@ public class PlayTests : PlayerFixture
         Assert.Equal(ManagerScreen.ScreenType.GameOverLevelLose, ManagerScreen.Instance.actualScreen);
         Assert.Equal(11, Storage.GetCoins());
         Assert.Equal(1, Storage.GetPlayerProgress());
+        Run("click Shop", "back");
+        Assert.Equal(ManagerScreen.ScreenType.GameOverLevelLose, ManagerScreen.Instance.actualScreen);
+        Run("back", "wait 0.1");
+        Assert.Equal(("MainMenu", ManagerScreen.ScreenType.MainMenu), (Engine.SceneName, ManagerScreen.Instance.actualScreen));
     }
 
     [Fact]

@@ -182,7 +182,7 @@ namespace UnityEngine
     }
 
     /// <summary>A real HTTP POST. A coroutine that yields it resumes once the answer is in.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task request;
@@ -212,6 +212,8 @@ namespace UnityEngine
         }
 
         internal void WaitUntilDone() => request.Wait();
+
+        public void Dispose() => request.Dispose();
     }
 
     [AttributeUsage(AttributeTargets.Field)]
