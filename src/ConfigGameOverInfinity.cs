@@ -18,22 +18,22 @@ public class ConfigGameOverInfinity : MonoBehaviour {
     #region Cycle Life
     // Use this for initialization
     private void Start () {
-        ManagerStorage crazyGuyStorage = ManagerStorage.Instance;
+        ManagerStorage storage = ManagerStorage.Instance;
         
         // The old record is shown before it may be replaced, so the counting can reveal the new
         // one afterwards.
-        textMeshRecordDistance.text = crazyGuyStorage.GetRecordDistance().ToString();
+        textMeshRecordDistance.text = storage.GetRecordDistance().ToString();
 
         // The flag keeps reopening this screen from adding the same match coins twice.
         if (!MyUtil.alreadyGotCoins) {
             MyUtil.alreadyGotCoins = true;
-            crazyGuyStorage.SetCoins(crazyGuyStorage.GetCoins() + MyUtil.matchAmountCoins);
+            storage.SetCoins(storage.GetCoins() + MyUtil.matchAmountCoins);
         }
         // Only a strictly greater distance is a record; a tie does not update the record or open
         // the name popup.
-        if (MyUtil.matchDistance > crazyGuyStorage.GetRecordDistance()) {
+        if (MyUtil.matchDistance > storage.GetRecordDistance()) {
             wasNewRecord = true;
-            crazyGuyStorage.SetRecordDistance(MyUtil.matchDistance);
+            storage.SetRecordDistance(MyUtil.matchDistance);
         }
 
         // Counting starts after one second. Each tween finishes by starting the next step, so the

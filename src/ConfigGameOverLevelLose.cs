@@ -14,13 +14,13 @@ public class ConfigGameOverLevelLose : MonoBehaviour {
     #region Cycle Life
     // Use this for initialization
     private void Start () {
-        ManagerStorage crazyGuyStorage = ManagerStorage.Instance;
+        ManagerStorage storage = ManagerStorage.Instance;
         
         // The shared flag keeps coins from being added again if this screen or the infinity screen
         // runs again for the same match.
         if (!MyUtil.alreadyGotCoins) {
             MyUtil.alreadyGotCoins = true;
-            crazyGuyStorage.SetCoins(crazyGuyStorage.GetCoins() + MyUtil.matchAmountCoins);
+            storage.SetCoins(storage.GetCoins() + MyUtil.matchAmountCoins);
         }
 
         StartCoroutine(ManagerTime.Instance.WaitSomeSeconds(1, ConfigureCoins));

@@ -20,8 +20,7 @@ public class ItemBehaviour : MonoBehaviour {
 	void Update ()
 	{
 		float Speed = 0f;
-		// This local shadows the field, so the field is read through this below.
-		float VelocityX = 0f;
+		float SpeedX = 0f;
 		
 		// Only items tagged ItemCoin are pulled. Other items keep drifting.
 		if(ManagerGame.Instance.hasMagnetic == true && this.tag == "ItemCoin")
@@ -53,9 +52,9 @@ public class ItemBehaviour : MonoBehaviour {
 		{		
 			Speed = VelocityY * Time.deltaTime;
 			// The field starts at 0, so there is no sideways drift until AddVelocity runs.
-			VelocityX = this.VelocityX * Time.deltaTime;
+			SpeedX = this.VelocityX * Time.deltaTime;
 			
-			this.myTransform.Translate(Vector3.down * Speed + Vector3.right * VelocityX);
+			this.myTransform.Translate(Vector3.down * Speed + Vector3.right * SpeedX);
 			
 			if(this.myTransform.position.y < -6.9f)
 			{	

@@ -479,11 +479,11 @@ public class StarshipTilt : MonoBehaviour
             //Mensagem
             Destroy(coll.gameObject);
             // Placed 0.8 above the ship and 0.4 nearer in z, so it draws in front of the ship.
-            GameObject nameWord = (GameObject)Instantiate(prefabTextGetCoin, new Vector3(myTransform.position.x, myTransform.position.y + 0.8f, myTransform.position.z - 0.4f), Quaternion.identity);
+            GameObject text = (GameObject)Instantiate(prefabTextGetCoin, new Vector3(myTransform.position.x, myTransform.position.y + 0.8f, myTransform.position.z - 0.4f), Quaternion.identity);
             // The coin label is removed after 1.5 seconds by a coroutine on this ship.
             StartCoroutine(ManagerTime.Instance.WaitSomeSeconds(1.5f, () =>
             {
-                Destroy(nameWord);
+                Destroy(text);
             }
 ));
 
@@ -727,16 +727,16 @@ public class StarshipTilt : MonoBehaviour
             if (amountEnergyBall == 0)
             {
                 //Estrutura Friend
-                GameObject friend_00 = (GameObject)Instantiate(prefabEnergyBall, new Vector3(myTransform.position.x + 0.6f, myTransform.position.y, myTransform.position.z), Quaternion.identity);
+                GameObject energyBall = (GameObject)Instantiate(prefabEnergyBall, new Vector3(myTransform.position.x + 0.6f, myTransform.position.y, myTransform.position.z), Quaternion.identity);
                 // Making it a child of the ship keeps the orb moving with it.
-                friend_00.transform.parent = myTransform;
+                energyBall.transform.parent = myTransform;
                 amountEnergyBall++;
             }
             else if (amountEnergyBall == 1)
             {
                 //Estrutura Friend
-                GameObject friend_01 = (GameObject)Instantiate(prefabEnergyBall, new Vector3(myTransform.position.x - 0.6f, myTransform.position.y, myTransform.position.z), Quaternion.identity);
-                friend_01.transform.parent = myTransform;
+                GameObject energyBall = (GameObject)Instantiate(prefabEnergyBall, new Vector3(myTransform.position.x - 0.6f, myTransform.position.y, myTransform.position.z), Quaternion.identity);
+                energyBall.transform.parent = myTransform;
                 amountEnergyBall++;
             }
             else if (amountEnergyBall == 2)
@@ -824,15 +824,15 @@ public class StarshipTilt : MonoBehaviour
     /// </summary>
     public void InstantiateNameItem(string nameItem)
     {
-        GameObject nameWord = (GameObject)Instantiate(prefabTextGetItem, new Vector3(myTransform.position.x, myTransform.position.y + 0.8f, myTransform.position.z - 0.4f), Quaternion.identity);
-        tk2dTextMesh nw = nameWord.GetComponent<tk2dTextMesh>();
-        nw.text = nameItem;
+        GameObject text = (GameObject)Instantiate(prefabTextGetItem, new Vector3(myTransform.position.x, myTransform.position.y + 0.8f, myTransform.position.z - 0.4f), Quaternion.identity);
+        tk2dTextMesh myText = text.GetComponent<tk2dTextMesh>();
+        myText.text = nameItem;
         // The tk2d text mesh does not rebuild until Commit is called after changing text.
-        nw.Commit();
+        myText.Commit();
 
         StartCoroutine(ManagerTime.Instance.WaitSomeSeconds(1.5f, () =>
         {
-            Destroy(nameWord);
+            Destroy(text);
         }
 ));
     }
