@@ -89,7 +89,7 @@ public class EnemyHP : MonoBehaviour {
     Instantiate(prefabExplosion, gameObject.transform.position, Quaternion.identity);
     Instantiate(prefabSparks, gameObject.transform.position, Quaternion.identity);
     for (int i=0; i<amountCoinsSpawn; i+=1) {
-      GameObject coin = (GameObject)Instantiate(prefabCoin, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+      GameObject coin = (GameObject)Instantiate(prefabCoin, transform.position, Quaternion.identity);
       coin.GetComponent<ItemBehaviour>().AddVelocity();
     }
     // Counts only kills by the player; OnDestroy below counts every removal, including this one.

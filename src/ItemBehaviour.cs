@@ -29,7 +29,7 @@ public class ItemBehaviour : MonoBehaviour {
 
 			Vector3 playerPosition = Vector3.zero;
 
-			itemPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+			itemPosition = transform.position;
 
 			// Starship wins over StarshipTilt. With neither present, the pull heads to the origin.
 			if(Starship.Instance != null)

@@ -105,7 +105,7 @@ public class ManagerAudio : MonoBehaviour {
 		SetVolumeSoundEffects(ManagerStorage.Instance.GetSoundVolume());
 		SetVolumeMusic(ManagerStorage.Instance.GetMusicVolume());
         // Storage keeps mute as an int; any non-zero value means muted.
-        SetMute((ManagerStorage.Instance.GetMute() == 0 ? false : true));
+        SetMute(ManagerStorage.Instance.GetMute() != 0);
 	}
 
 	#region Music	

@@ -17,8 +17,7 @@ public class ManagerBackground : MonoBehaviour {
 
 	void Start() {
 		// Integer Random.Range excludes the max, so 10 to 19 stars.
-		int amountStars = 0;
-		amountStars = Random.Range(AMOUNT_STAR_MIN, AMOUNT_STAR_MAX);
+		int amountStars = Random.Range(AMOUNT_STAR_MIN, AMOUNT_STAR_MAX);
 	
 		// Only the game scene gets moving stars and a steady stream of new ones; other scenes get
 		// a fixed, still field.

@@ -70,7 +70,7 @@ public class ManagerScene : MonoBehaviour {
         // The design width is fixed at 720 px and the height follows the device aspect ratio.
         // unityHeight is half the visible height in world units. Example: 1920x1080 gives ratio
         // 1.777, height 1280 px, and unityHeight 6.4. The fixed 3.6 is half of 720/100.
-        float resolution = (float)Screen.height / (float)Screen.width;
+        float resolution = (float)Screen.height / Screen.width;
         float height = GAME_SCREEN_WIDTH * resolution;
         unityWidth = 3.6f;
         unityHeight = height / CAMERA_PIXEL_PER_METER / 2;

@@ -40,19 +40,13 @@ public class StoneHP : MonoBehaviour
 		{
 			// Contact with a ship always destroys the stone, whatever HP was left.
 			HP = 0;
-			if(HP <= 0)
-			{
-				DestroyStone();
-			}
+			DestroyStone();
 		}
 
 		else if (coll.tag == "PlayerShip")
 		{
 			HP = 0;
-			if(HP <= 0)
-			{
-				DestroyStone();
-			}
+			DestroyStone();
 		}
 
 		else if (coll.tag == "PlayerShot4")
@@ -72,11 +66,11 @@ public class StoneHP : MonoBehaviour
 		// the frame, so a second call in the same frame stops here.
 		if(isDestroyed) return;
 		isDestroyed = true;
-		GameObject go = (GameObject)Instantiate(prefabExplosion, this.gameObject.transform.position, Quaternion.identity);
+		Instantiate(prefabExplosion, this.gameObject.transform.position, Quaternion.identity);
 		for(int i = 0; i < 16; i++)
 		{
-			go = (GameObject)Instantiate(prefabCoin, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
-			go.GetComponent<ItemBehaviour>().AddVelocity();
+			GameObject coin = (GameObject)Instantiate(prefabCoin, transform.position, Quaternion.identity);
+			coin.GetComponent<ItemBehaviour>().AddVelocity();
 		}
 		ManagerAudio.Instance.PlaySound (ManagerAudio.SoundEffectTypes.ExplodeSpaceship);
 		Destroy(this.gameObject);

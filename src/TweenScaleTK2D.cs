@@ -67,9 +67,7 @@ public class TweenScaleTK2D : MonoBehaviour
 			}
 			else
 			{
-				Vector3 value = new Vector3(0,0,0);
-
-				value = TweenStatic.ChangeVector(TweenType, Time.time - timeStarted, Duration, ScaleInitial, ScaleDelta);
+				Vector3 value = TweenStatic.ChangeVector(TweenType, Time.time - timeStarted, Duration, ScaleInitial, ScaleDelta);
 
 						
 				// No axis goes below zero, e.g. a computed x of -0.3 is written as 0.

@@ -67,9 +67,7 @@ public class TweenScaleTextTK2D : MonoBehaviour
 			}
 			else
 			{
-				Vector3 value = new Vector3(0,0,0);
-				
-				value = TweenStatic.ChangeVector(TweenType, Time.time - timeStarted, Duration, ScaleInitial, ScaleDelta);
+				Vector3 value = TweenStatic.ChangeVector(TweenType, Time.time - timeStarted, Duration, ScaleInitial, ScaleDelta);
 				
 				
 				// Clamped per axis, e.g. (-0.1, 0.4, 1) becomes (0, 0.4, 1).
