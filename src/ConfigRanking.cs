@@ -87,7 +87,7 @@ public class ConfigRanking : MonoBehaviour
 			// plus one.
 			obj = (GameObject)Instantiate(prefabPeople);
 			obj.transform.parent = parentContent;
-			obj.transform.localPosition = new Vector3(0, 0 - DELTA_BETWEEN_PEOPLE * i, -1);
+			obj.transform.localPosition = new Vector3(0, POS_Y_INIT - DELTA_BETWEEN_PEOPLE * i, -1);
 			
 			obj.GetComponent<ConfigPeople>().Configure(i + 1, rank[i].Name, rank[i].Points);
 			
